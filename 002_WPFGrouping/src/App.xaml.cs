@@ -1,0 +1,11 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using Telerik.Windows;
+
+namespace WPF.Grouping
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Windows;
+
+namespace MusicManager.Localization
+{
+    public interface ILocalizationManager
+    {
+        CultureInfo CurrentLanguage { get; }
+
+        event Action OnCultureChanged;
+
+        /// <summary>
+        /// Weak event listeners receive culture changes without the manager keeping the subscribers
+        /// alive.
+        /// </summary>
+        void AddEventListener(IWeakEventListener listener);
+        void RemoveEventListener(IWeakEventListener listener);
+
+        void ChangeCuluture(CultureInfo cultureInfo);
+
+        List<CultureInfo> GetAvailableLanguages();
+
+        string GetString(string key);
+        string GetString(string key, string resourceName);
+    }
+}
