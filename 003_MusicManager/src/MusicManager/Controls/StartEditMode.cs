@@ -10,7 +10,7 @@ namespace MusicManager.Controls
     [DefaultValue(StartEditMode.OnDoubleClick)]
     public enum StartEditMode
     {
-        OnMouseOver,
+        OnMouseEnter,
         OnDoubleClick,
         OnClick,
     };

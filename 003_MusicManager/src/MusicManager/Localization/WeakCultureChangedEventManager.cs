@@ -1,4 +1,3 @@
-using MusicManager.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
