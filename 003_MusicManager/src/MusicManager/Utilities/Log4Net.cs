@@ -40,7 +40,9 @@ namespace MusicManager.Utilities
                 fileAppender.Threshold = Level.Warn;
             else
                 fileAppender.Threshold = Level.Debug;
-            fileAppender.File = "Log.xml";
+            // log4net would resolve a relative name against the program's folder, not the working
+            // directory that the checks above look in.
+            fileAppender.File = Path.GetFullPath("Log.xml");
             // Append, so earlier sessions stay in the same document.
             fileAppender.AppendToFile = true;
             // Must come after all settings, since it opens the file with them.
