@@ -97,7 +97,9 @@ namespace WpfParts.Tests
         [Fact]
         public void ACountChangeFetchesTheCountAndThePagesAnew()
         {
-            Assert.Equal(0, list.Count);
+            // Count reads 0 until the provider's count arrives.
+            int countBeforeFetch = list.Count;
+            Assert.Equal(0, countBeforeFetch);
             context.RunNext();
             Assert.Equal(25, list.Count);
             Assert.Null(list[0]);
