@@ -9,6 +9,7 @@ using System.IO;
 using TagLib;
 using System.Data.Linq;
 using System.Windows;
+using MusicManager.ViewModels;
 
 namespace MusicManager
 {
@@ -19,6 +20,7 @@ namespace MusicManager
         {
             // Command to initialize
             DropCommand = new SimpleCommand<object, EventToCommandArgs>(args => Test( args.EventArgs as DragEventArgs) );
+            RemoveCommand = new SimpleCommand<object, EventToCommandArgs>(args => RemoveSong(((SongViewModel)args.CommandParameter).Song));
         }
 
         [Import]
@@ -125,6 +127,11 @@ namespace MusicManager
         }
 
         public SimpleCommand<object, EventToCommandArgs> DropCommand { get; set; }
+
+        /// <summary>
+        /// Removes the song whose SongViewModel is the command parameter.
+        /// </summary>
+        public SimpleCommand<object, EventToCommandArgs> RemoveCommand { get; set; }
 
         private void Test(DragEventArgs args)
         {

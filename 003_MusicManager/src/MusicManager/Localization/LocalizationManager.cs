@@ -42,6 +42,15 @@ namespace MusicManager.Localization
         private Dictionary<CultureInfo, List<string>> _cultures = new Dictionary<CultureInfo,List<string>>();
 
         /// <summary>
+        /// The constructor that MEF calls: the language files are in the folder Languages beside the
+        /// program.
+        /// </summary>
+        public LocalizationManager()
+            : this(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages"))
+        {
+        }
+
+        /// <summary>
         /// Creates a new instance of the Language. It needs the languages already define at the constructorcall.
         /// </summary>
         /// <param name="path">Path to the language files</param>

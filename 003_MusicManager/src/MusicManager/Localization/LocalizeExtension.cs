@@ -54,6 +54,7 @@ namespace MusicManager.Localization
             // The dictionary maps a weak reference of each target object to its target property,
             // so the extension never keeps a target element alive by itself.
             this.targetObjects = new Dictionary<WeakReference, object>();
+            CompositionInitializer.SatisfyImports(this);
         }
 
         /// <summary>

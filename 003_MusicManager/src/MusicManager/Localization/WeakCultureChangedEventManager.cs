@@ -19,6 +19,7 @@ namespace MusicManager.Localization
         private WeakCultureChangedEventManager()
         {
             listeners = new ListenerList();
+            CompositionInitializer.SatisfyImports(this);
         }
         
         static WeakCultureChangedEventManager CurrentManager

@@ -18,6 +18,14 @@ namespace MusicManager.ViewModels
 
         # region Properties
 
+        /// <summary>
+        /// The wrapped song, for removing it.
+        /// </summary>
+        public Song Song
+        {
+            get { return _song; }
+        }
+
         public string FileName
         {
             get{ return _song.Path; }

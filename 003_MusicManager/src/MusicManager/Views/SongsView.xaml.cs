@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using Cinch;
 using MEFedMVVM.ViewModelLocator;
 
@@ -17,8 +18,26 @@ namespace MusicManager.Views
         public SongsView()
         {
             InitializeComponent();
+        }
 
+        /// <summary>
+        /// Hands the drop to the view model's DropCommand.
+        /// </summary>
+        private void ListView_Drop(object sender, DragEventArgs e)
+        {
+            var viewModel = (SongsViewModel)DataContext;
+            viewModel.DropCommand.Execute(new EventToCommandArgs(sender, viewModel.DropCommand, null, e));
+        }
 
+        /// <summary>
+        /// Delete removes the selected song through the view model's RemoveCommand.
+        /// </summary>
+        private void ListView_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key != Key.Delete || listView.SelectedItem == null)
+                return;
+            var viewModel = (SongsViewModel)DataContext;
+            viewModel.RemoveCommand.Execute(new EventToCommandArgs(sender, viewModel.RemoveCommand, listView.SelectedItem, e));
         }
     }        
 }

@@ -15,8 +15,8 @@ namespace Avalon.Windows.Converters
   public class EnumResourceTypeConverter : EnumConverter
   {
     /// <summary>
-    /// Filled by MEF. Both conversions dereference it, so the converter must be composed before
-    /// use.
+    /// Filled by MEF through CompositionInitializer when the converter is made. Both conversions
+    /// dereference it.
     /// </summary>
     [Import]
     private ILocalizationManager _localizationManager;
@@ -24,6 +24,7 @@ namespace Avalon.Windows.Converters
     public EnumResourceTypeConverter( Type type )
       : base( type )
     {
+      CompositionInitializer.SatisfyImports( this );
     }
 
     /// <summary>

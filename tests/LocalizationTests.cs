@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using Avalon.Windows.Controls;
+using MusicManager.Localization;
+using Xunit;
+
+namespace WpfParts.Tests
+{
+    /// <summary>
+    /// Each test sets a specific UI culture first: under the invariant culture, or when the thread
+    /// already holds the neutral culture asked for, the constructor loads nothing.
+    /// </summary>
+    public class LocalizationTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public LocalizationTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private void WriteLanguageFile(string screen, string fileCulture, string id, string key, string value)
+        {
+            File.WriteAllLines(Path.Combine(folder, screen + "." + fileCulture + ".xml"), new[]
+            {
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?>",
+                "<Language ID=\"" + id + "\">",
+                "  <" + key + ">" + value + "</" + key + ">",
+                "</Language>",
+            });
+        }
+
+        private LocalizationManager Load(string culture)
+        {
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
+            return new LocalizationManager(folder);
+        }
+
+        [Fact]
+        public void ReadsTheCurrentCultureAndSwitchesToAnother()
+        {
+            WriteLanguageFile("Main", "en", "en", "Greeting", "Hello");
+            WriteLanguageFile("Main", "de", "de", "Greeting", "Hallo");
+            LocalizationManager manager = Load("de-DE");
+            Assert.Equal("Hallo", manager.GetString("Greeting"));
+            Assert.Equal("Unknown", manager.GetString("Unknown"));
+
+            var changes = 0;
+            manager.OnCultureChanged += () => changes++;
+            manager.ChangeCuluture(new CultureInfo("en-US"));
+            Assert.Equal("Hello", manager.GetString("Greeting", "Main"));
+            Assert.Equal(1, changes);
+        }
+
+        [Fact]
+        public void AnUnknownCultureOrAMissingScreenIsTakenFromEnglish()
+        {
+            WriteLanguageFile("Main", "en", "en", "Greeting", "Hello");
+            WriteLanguageFile("Main", "de", "de", "Greeting", "Hallo");
+            WriteLanguageFile("Extra", "en", "en", "Farewell", "Goodbye");
+            Assert.Equal("Hello", Load("fr-FR").GetString("Greeting"));
+            Assert.Equal("Goodbye", Load("de-DE").GetString("Farewell", "Extra"));
+        }
+
+        [Fact]
+        public void AFileWhoseIdDoesNotMatchItsNameOrAMissingFolderThrows()
+        {
+            WriteLanguageFile("Main", "de", "en", "Greeting", "Hallo");
+            Assert.Throws<Exception>(() => Load("de-DE"));
+            Assert.Throws<DirectoryNotFoundException>(() => new LocalizationManager(Path.Combine(folder, "missing")));
+        }
+
+        [Fact]
+        public void TaskDialogButtonsConvertToTheShippedTextsAndBack()
+        {
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
+            var container = new CompositionContainer();
+            container.ComposeExportedValue<ILocalizationManager>(new LocalizationManager());
+            CompositionHost.Initialize(container);
+
+            TypeConverter converter = TypeDescriptor.GetConverter(typeof(TaskDialogButtons));
+            Assert.Equal("OK, Abbrechen", converter.ConvertToString(TaskDialogButtons.OK | TaskDialogButtons.Cancel));
+            Assert.Equal((int)(TaskDialogButtons.OK | TaskDialogButtons.Cancel), converter.ConvertFrom("OK, Abbrechen"));
+        }
+    }
+}
