@@ -14,11 +14,14 @@ namespace WpfParts.Tests
     public class VirtualSongListTests
     {
         /// <summary>
-        /// Serves Total songs and records each FetchRange call as (start, count).
+        /// Serves Total songs and records each FetchRange call as (start, count), and whether two
+        /// calls were ever inside it at once.
         /// </summary>
         private sealed class RecordingProvider : IDataProvider
         {
             public int Total = 25;
+            public bool Overlapped;
+            private int inside;
             public readonly ConcurrentQueue<Tuple<int, int>> Fetches = new ConcurrentQueue<Tuple<int, int>>();
             public readonly ConcurrentDictionary<int, SongViewModel> Served = new ConcurrentDictionary<int, SongViewModel>();
 
@@ -29,6 +32,11 @@ namespace WpfParts.Tests
             public IList<SongViewModel> FetchRange(int startIndex, int pageCount, out int overallCount)
             {
                 Fetches.Enqueue(Tuple.Create(startIndex, pageCount));
+                if (Interlocked.Increment(ref inside) > 1)
+                    Overlapped = true;
+                // Stays inside long enough for a second call started meanwhile to meet this one.
+                Thread.Sleep(50);
+                Interlocked.Decrement(ref inside);
                 overallCount = Total;
                 return Enumerable.Range(startIndex, Math.Min(pageCount, Total - startIndex))
                                  .Select(i => Served[i] = new SongViewModel(null)).ToList();
@@ -67,10 +75,16 @@ namespace WpfParts.Tests
 
         public VirtualSongListTests()
         {
+            list = MadeOnContext(() => new VirtualSongList(provider));
+        }
+
+        private T MadeOnContext<T>(Func<T> make)
+        {
             SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(context);
-            list = new VirtualSongList(provider);
+            T made = make();
             SynchronizationContext.SetSynchronizationContext(previous);
+            return made;
         }
 
         [Fact]
@@ -83,15 +97,38 @@ namespace WpfParts.Tests
 
             Assert.Same(provider.Served[13], list[13]);
             Assert.Same(provider.Served[19], list[19]);
-            Assert.Equal(new[] { Tuple.Create(10, 10) }, provider.Fetches);
-
-            // A page not read for longer than the timeout (100 ms) is dropped and fetched anew.
+            // The list keeps its pages for 100 seconds, not 100 milliseconds: reading another page
+            // later leaves this one in place.
             Thread.Sleep(150);
             Assert.Null(list[0]);
             context.RunNext();
-            Assert.Null(list[13]);
+            Assert.Same(provider.Served[13], list[13]);
+            Assert.Equal(new[] { Tuple.Create(10, 10), Tuple.Create(0, 10) }, provider.Fetches);
+        }
+
+        [Fact]
+        public void APageNotReadForLongerThanTheTimeoutIsFetchedAnew()
+        {
+            var collection = MadeOnContext(() => new DataVirtualization.AsyncVirtualizingCollection<SongViewModel>(provider, 10, 1));
+            Assert.Null(collection[13]);
+            context.RunNext();
+            Thread.Sleep(1100);
+            Assert.Null(collection[0]);
+            context.RunNext();
+            Assert.Null(collection[13]);
             context.RunNext();
             Assert.Equal(new[] { Tuple.Create(10, 10), Tuple.Create(0, 10), Tuple.Create(10, 10) }, provider.Fetches);
+        }
+
+        [Fact]
+        public void PagesReadTogetherAreFetchedOneAfterTheOther()
+        {
+            Assert.Null(list[0]);
+            Assert.Null(list[13]);
+            context.RunNext();
+            context.RunNext();
+            Assert.Equal(2, provider.Fetches.Count);
+            Assert.False(provider.Overlapped);
         }
 
         [Fact]

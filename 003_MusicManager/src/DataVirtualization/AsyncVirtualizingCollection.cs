@@ -20,6 +20,10 @@ namespace DataVirtualization
         private readonly int pageSize;
         private readonly long pageTimeout;
         private readonly SynchronizationContext synchronizationContext;
+        /// <summary>
+        /// Held while the provider is called, so that it serves one fetch at a time.
+        /// </summary>
+        private readonly object fetchLock = new object();
 
         /// <summary>
         /// Pages by index; null while a page is being fetched.
@@ -37,7 +41,7 @@ namespace DataVirtualization
         /// </summary>
         private int generation;
 
-        /// <param name="pageTimeout">Milliseconds after which a page that was not read is dropped.</param>
+        /// <param name="pageTimeout">Seconds after which a page that was not read is dropped.</param>
         public AsyncVirtualizingCollection(IItemsProvider<T> itemsProvider, int pageSize, int pageTimeout)
         {
             this.itemsProvider = itemsProvider;
@@ -131,7 +135,7 @@ namespace DataVirtualization
             DateTime now = DateTime.Now;
             foreach (int pageIndex in pageTouchTimes.Keys.ToList())
             {
-                if ((now - pageTouchTimes[pageIndex]).TotalMilliseconds > pageTimeout)
+                if ((now - pageTouchTimes[pageIndex]).TotalSeconds > pageTimeout)
                 {
                     pages.Remove(pageIndex);
                     pageTouchTimes.Remove(pageIndex);
@@ -140,7 +144,7 @@ namespace DataVirtualization
         }
 
         /// <summary>
-        /// Runs fetch on a worker thread, then hands its result to apply on the collection's own
+        /// Runs fetch on a worker thread, one fetch at a time, then hands its result to apply on the collection's own
         /// thread and raises Reset, unless a refresh came in between.
         /// </summary>
         private void Load<TResult>(Func<TResult> fetch, Action<TResult> apply)
@@ -150,7 +154,9 @@ namespace DataVirtualization
                 FirePropertyChanged("IsLoading");
             ThreadPool.QueueUserWorkItem(state =>
             {
-                TResult result = fetch();
+                TResult result;
+                lock (fetchLock)
+                    result = fetch();
                 synchronizationContext.Post(s =>
                 {
                     if (--loading == 0)
