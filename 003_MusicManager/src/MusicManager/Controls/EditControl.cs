@@ -85,6 +85,7 @@ namespace MusicManager.Controls
             if (StartEditMode == StartEditMode.OnDoubleClick)
             {
                 StartEdit();
+                e.Handled = true;
             }
         }
 
