@@ -39,11 +39,12 @@ namespace MultipleDispatchers
         static void NewDispatcherWindow()
         {
             MainWindow window = new MainWindow();
+            // Closing the window shuts this thread's dispatcher down, which ends the thread.
+            window.Closed += (sender, e) => Dispatcher.CurrentDispatcher.BeginInvokeShutdown(DispatcherPriority.Background);
             window.Show();
 
             // Runs this thread's own message loop so the window stays responsive; it blocks until
-            // the dispatcher is shut down, and nothing here shuts it down, so the thread outlives
-            // its window.
+            // the dispatcher is shut down when the window closes.
             Dispatcher.Run();
         }
     }
