@@ -8,9 +8,13 @@ namespace Telerik.Windows.Controls
 {
     /// <summary>
     /// A plain DataGrid: it shows the ItemsSource it is given, its columns made from the items'
-    /// properties.
+    /// properties. It is read-only, since a view over a LINQ query cannot edit its items.
     /// </summary>
     public class RadGridView : DataGrid
     {
+        public RadGridView()
+        {
+            IsReadOnly = true;
+        }
     }
 }
