@@ -97,6 +97,8 @@ namespace WpfParts.Tests
 
             Assert.Same(provider.Served[13], list[13]);
             Assert.Same(provider.Served[19], list[19]);
+            Assert.Equal(new[] { Tuple.Create(10, 10) }, provider.Fetches);
+
             // The list keeps its pages for 100 seconds, not 100 milliseconds: reading another page
             // later leaves this one in place.
             Thread.Sleep(150);

@@ -144,8 +144,8 @@ namespace DataVirtualization
         }
 
         /// <summary>
-        /// Runs fetch on a worker thread, one fetch at a time, then hands its result to apply on the collection's own
-        /// thread and raises Reset, unless a refresh came in between.
+        /// Runs fetch on a worker thread, one fetch at a time, then hands its result to apply on the
+        /// collection's own thread and raises Reset, unless a refresh came in between.
         /// </summary>
         private void Load<TResult>(Func<TResult> fetch, Action<TResult> apply)
         {
