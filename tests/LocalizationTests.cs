@@ -5,6 +5,7 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Avalon.Windows.Controls;
 using MusicManager.Localization;
@@ -13,8 +14,7 @@ using Xunit;
 namespace WpfParts.Tests
 {
     /// <summary>
-    /// Each test sets a specific UI culture first: under the invariant culture, or when the thread
-    /// already holds the neutral culture asked for, the constructor loads nothing.
+    /// Each test sets the UI culture that the constructor loads first.
     /// </summary>
     public class LocalizationTests : IDisposable
     {
@@ -61,6 +61,19 @@ namespace WpfParts.Tests
             manager.ChangeCuluture(new CultureInfo("en-US"));
             Assert.Equal("Hello", manager.GetString("Greeting", "Main"));
             Assert.Equal(1, changes);
+
+            // The thread now holds the neutral "en" that the first manager set.
+            Assert.Equal("Hello", new LocalizationManager(folder).GetString("Greeting"));
+        }
+
+        [Fact]
+        public void ReadsEveryKeyWithOrWithoutDeclarationOrWhitespace()
+        {
+            File.WriteAllText(Path.Combine(folder, "Main.de.xml"),
+                "<?xml version=\"1.0\"?><Language ID=\"de\"><A>1</A><B>2</B><A>dup</A><C>3</C></Language>");
+            File.WriteAllText(Path.Combine(folder, "Extra.de.xml"), "<Language ID=\"de\">\n  <D>4</D>\n</Language>");
+            LocalizationManager manager = Load("de-DE");
+            Assert.Equal(new[] { "1", "2", "3", "4" }, new[] { "A", "B", "C", "D" }.Select(key => manager.GetString(key)));
         }
 
         [Fact]
@@ -71,6 +84,15 @@ namespace WpfParts.Tests
             WriteLanguageFile("Extra", "en", "en", "Farewell", "Goodbye");
             Assert.Equal("Hello", Load("fr-FR").GetString("Greeting"));
             Assert.Equal("Goodbye", Load("de-DE").GetString("Farewell", "Extra"));
+        }
+
+        [Fact]
+        public void WithoutEnglishAMissingScreenIsTakenFromAnotherCulture()
+        {
+            WriteLanguageFile("Main", "de", "de", "Greeting", "Hallo");
+            WriteLanguageFile("Main", "fr", "fr", "Greeting", "Bonjour");
+            WriteLanguageFile("Extra", "de", "de", "Farewell", "Auf Wiedersehen");
+            Assert.Equal("Auf Wiedersehen", Load("fr-FR").GetString("Farewell", "Extra"));
         }
 
         [Fact]
@@ -92,6 +114,7 @@ namespace WpfParts.Tests
             TypeConverter converter = TypeDescriptor.GetConverter(typeof(TaskDialogButtons));
             Assert.Equal("OK, Abbrechen", converter.ConvertToString(TaskDialogButtons.OK | TaskDialogButtons.Cancel));
             Assert.Equal((int)(TaskDialogButtons.OK | TaskDialogButtons.Cancel), converter.ConvertFrom("OK, Abbrechen"));
+
         }
     }
 }

@@ -149,9 +149,9 @@ namespace MusicManager.Localization
                     // first check if we're able to get the "fallBackCulture" / "ground truth" language files
                     // this is needed when there's a mismatch of available languages available
                     // if yes, take this as a reference for all other already given files
-                    path = this._cultures[fallBackCulture].FirstOrDefault(fileName => GetKey(Path.GetFileName(fileName), fallBackCulture.ToString()) == name);
-                    // Null here means the "en" files also lack this screen, so another language is
-                    // tried.
+                    path = this._cultures.ContainsKey(fallBackCulture) ? this._cultures[fallBackCulture].FirstOrDefault(fileName => GetKey(Path.GetFileName(fileName), fallBackCulture.ToString()) == name) : null;
+                    // Null here means there are no "en" files or they also lack this screen, so
+                    // another language is tried.
                     if (path == null)
                     {
                         // second option, we don't find the language file in the "fallBackCulture" cultures
@@ -192,9 +192,8 @@ namespace MusicManager.Localization
             cultureInfo = cultureInfo.IsNeutralCulture ? cultureInfo : cultureInfo.Parent;
 
             #region check if new culture is available, if not do try to get the fallback culture (= en)
-            // A request for the culture already set on the thread reloads nothing and raises no
-            // event.
-            if (cultureInfo.Equals(Thread.CurrentThread.CurrentUICulture))
+            // A request for the language already loaded reloads nothing and raises no event.
+            if (cultureInfo.Equals(this.CurrentLanguage))
             {
                 return;
             }
@@ -228,11 +227,13 @@ namespace MusicManager.Localization
                 var fileNameValuePair = new NameValueCollection();
                 using (var reader = new XmlTextReader(File.OpenRead(file)))
                 {
-                    while (reader.Read())
+                    // ReadStartElement, ReadInnerXml and Skip already leave the reader on the next
+                    // node, so Read is called only where nothing was consumed.
+                    while (!reader.EOF)
                     {
-                        // A file with an XML declaration must start with a "Language" element.
-                        // Otherwise ReadStartElement throws.
-                        if (reader.NodeType == XmlNodeType.XmlDeclaration)
+                        // IsStartElement moves past an XML declaration and whitespace, so the
+                        // "Language" element is entered whether or not a declaration precedes it.
+                        if (reader.IsStartElement("Language"))
                         {
                             // check for the first element
                             reader.ReadStartElement("Language");
@@ -253,7 +254,12 @@ namespace MusicManager.Localization
                             {
                                 // Duplicates keep the first value. The later ones are only logged.
                                 LogManager.GetLogger("lordaro").Warn(string.Format("Found duplicated entry of \"{0}\" in language file: \"{1}\"", reader.Name, file));
+                                reader.Skip();
                             }
+                        }
+                        else
+                        {
+                            reader.Read();
                         }
                     }
                 }
@@ -327,7 +333,10 @@ namespace MusicManager.Localization
                 if (!string.IsNullOrEmpty(resourceName) && _languageFiles.Keys.Contains(resourceName))
                 {
                     // A named screen is searched alone; the other files are not consulted.
-                    return _languageFiles[resourceName][key];
+                    if (_languageFiles[resourceName][key] != null)
+                    {
+                        return _languageFiles[resourceName][key];
+                    }
                 }
                 else 
                 {
