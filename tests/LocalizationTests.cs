@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Avalon.Windows.Controls;
+using Avalon.Windows.Converters;
 using MusicManager.Localization;
 using Xunit;
 
@@ -104,7 +105,7 @@ namespace WpfParts.Tests
         }
 
         [Fact]
-        public void TaskDialogButtonsConvertToTheShippedTextsAndBack()
+        public void TaskDialogButtonsConvertToTheirTextsAndBack()
         {
             Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
             var container = new CompositionContainer();
@@ -113,8 +114,13 @@ namespace WpfParts.Tests
 
             TypeConverter converter = TypeDescriptor.GetConverter(typeof(TaskDialogButtons));
             Assert.Equal("OK, Abbrechen", converter.ConvertToString(TaskDialogButtons.OK | TaskDialogButtons.Cancel));
-            Assert.Equal((int)(TaskDialogButtons.OK | TaskDialogButtons.Cancel), converter.ConvertFrom("OK, Abbrechen"));
+            Assert.Equal(TaskDialogButtons.OK | TaskDialogButtons.Cancel, converter.ConvertFrom("OK, Abbrechen"));
 
+            WriteLanguageFile("TaskDialog", "de", "de", "TaskDialogButtons_Retry", "Nochmal versuchen");
+            container = new CompositionContainer();
+            container.ComposeExportedValue<ILocalizationManager>(Load("de-DE"));
+            CompositionHost.Initialize(container);
+            Assert.Equal(TaskDialogButtons.Retry, new EnumResourceTypeConverter(typeof(TaskDialogButtons)).ConvertFrom("Nochmal versuchen"));
         }
     }
 }

@@ -70,13 +70,12 @@ namespace Avalon.Windows.Converters
 
       if ( stringValue != null )
       {
-        // Wraps the entries as ",A,B," so Contains matches only whole entries, for example "Red,
-        // Blue" becomes ",Red,Blue,". A text containing a space is split here and then never
-        // matches.
+        // Wraps the trimmed entries as ",A,B," so Contains matches only whole entries, for example
+        // "Red, Dark Blue" becomes ",Red,Dark Blue,".
         stringValue = ',' + string.Join( ",", stringValue.Split( new char[]
                                                           {
-                                                            ',', ' '
-                                                          }, StringSplitOptions.RemoveEmptyEntries ) ) + ',';
+                                                            ','
+                                                          }, StringSplitOptions.RemoveEmptyEntries ).Select( s => s.Trim() ) ) + ',';
 
         // Enum.GetValues and Enum.GetNames return the same order, so index i pairs a name with its
         // value.
@@ -93,8 +92,7 @@ namespace Avalon.Windows.Converters
         // ORs together the values of every matched name. No match gives 0.
         var result = selected.Aggregate( (ulong)0, ( i, si ) => i | values[si.Key] );
 
-        // Returns the underlying integral type, not the enum type.
-        return Convert.ChangeType( result, Enum.GetUnderlyingType( EnumType ), culture );
+        return Enum.ToObject( EnumType, result );
       }
 
       return base.ConvertFrom( context, culture, value );
