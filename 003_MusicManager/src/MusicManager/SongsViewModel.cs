@@ -10,6 +10,7 @@ using TagLib;
 using System.Data.Linq;
 using System.Windows;
 using MusicManager.ViewModels;
+using log4net;
 
 namespace MusicManager
 {
@@ -71,9 +72,18 @@ namespace MusicManager
 
         private void AddSong(string path)
         {
-            // Create reads the file's tags and throws for unsupported or unreadable files, which
-            // ends the whole import loop.
-            var tagfile = TagLib.File.Create(path);
+            // Create reads the file's tags and throws for folders and for unsupported or unreadable
+            // files. Those are skipped, so the rest of the dropped files are still imported.
+            TagLib.File tagfile;
+            try
+            {
+                tagfile = TagLib.File.Create(path);
+            }
+            catch (Exception e) when (e is UnsupportedFormatException || e is CorruptFileException || e is IOException || e is UnauthorizedAccessException)
+            {
+                LogManager.GetLogger("lordaro").Warn(string.Format("\"{0}\" not imported: {1}", path, e.Message));
+                return;
+            }
             Song song = new Song()
             {
                 Path = path,
