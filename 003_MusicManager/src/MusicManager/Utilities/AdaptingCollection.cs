@@ -75,7 +75,7 @@ namespace MusicManager.Utilities
             AdaptCore(_innerCollection).ToArray().CopyTo(array, arrayIndex);
         }
 
-        public int Count => _innerCollection.Count;
+        public int Count => AdaptCore(_innerCollection).Count();
 
         public bool IsReadOnly => false;
 
