@@ -27,9 +27,10 @@ namespace MusicManager.Utilities
                 layout.Header = @"<?xml version=""1.0"" encoding=""Windows-1252"" standalone=""yes""?><Logs>";
             else
             {
-                string text = File.ReadAllText("Log.xml");
+                // Read and written in the encoding that the appender writes the file in.
+                string text = File.ReadAllText("Log.xml", fileAppender.Encoding);
                 text = text.Replace("</Logs>", "");
-                File.WriteAllText("Log.xml", text);
+                File.WriteAllText("Log.xml", text, fileAppender.Encoding);
                 text = null;
             }
             // Written when the appender closes, so the file is well-formed again after a clean
