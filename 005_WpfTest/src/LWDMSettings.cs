@@ -203,6 +203,7 @@ namespace WpfTest
                 bSortByDateTimeIsAscending = value;
                 LWDMatchKey.SetValue(@"SortByDateTimeIsAscending", bSortByDateTimeIsAscending.Value, RegistryValueKind.DWord);
                 OnPropertyChanged("SortByDateTimeIsAscending");
+                OnPropertyChanged("FileNameColumnHeader");
             }
         }
 
@@ -219,6 +220,7 @@ namespace WpfTest
                 bSortByFileExtIsAscending = value;
                 LWDMatchKey.SetValue(@"SortByFileExtIsAscending", bSortByFileExtIsAscending.Value, RegistryValueKind.DWord);
                 OnPropertyChanged("SortByFileExtIsAscending");
+                OnPropertyChanged("FileNameColumnHeader");
             }
         }
 
@@ -235,6 +237,7 @@ namespace WpfTest
                 bSortByFilesFirstIsAscending = value;
                 LWDMatchKey.SetValue(@"SortByFilesFirstIsAscending", bSortByFilesFirstIsAscending.Value, RegistryValueKind.DWord);
                 OnPropertyChanged("SortByFilesFirstIsAscending");
+                OnPropertyChanged("FileNameColumnHeader");
             }
         }
 
@@ -251,6 +254,8 @@ namespace WpfTest
                 bSortByFileSizeIsAscending = value;
                 LWDMatchKey.SetValue(@"SortByFileSizeIsAscending", bSortByFileSizeIsAscending.Value, RegistryValueKind.DWord);
                 OnPropertyChanged("SortByFileSizeIsAscending");
+                OnPropertyChanged("FileNameColumnHeader");
+                OnPropertyChanged("FileSizeColumnHeader");
             }
         }
 
@@ -269,6 +274,7 @@ namespace WpfTest
                 LWDMatchKey.SetValue(@"SortByFullPathFileNameIsAscending",
                     bSortByFullPathFileNameIsAscending.Value, RegistryValueKind.DWord);
                 OnPropertyChanged("SortByFullPathFileNameIsAscending");
+                OnPropertyChanged("FileNameColumnHeader");
             }
         }
 
@@ -288,9 +294,10 @@ namespace WpfTest
                 eSortMode = value;
                 LWDMatchKey.SetValue(@"SortMode", (int)eSortMode, RegistryValueKind.DWord);
                 OnPropertyChanged("SortMode");
-                // The header text derives from the mode, so bindings to it are told to refresh as
+                // The header texts derive from the mode, so bindings to them are told to refresh as
                 // well.
                 OnPropertyChanged("FileNameColumnHeader");
+                OnPropertyChanged("FileSizeColumnHeader");
             }
         }
 
