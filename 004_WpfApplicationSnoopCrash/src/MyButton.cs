@@ -15,8 +15,8 @@ namespace WpfApplicationSnoopCrash
         public new double? Width
         {
             get { return base.Width; }
-            // Assigning null throws InvalidOperationException from the cast.
-            set { base.Width = (double)value; }
+            // Assigning null clears the width, so the button sizes itself again.
+            set { if (value.HasValue) base.Width = value.Value; else ClearValue(WidthProperty); }
         }
     }
 }
