@@ -20,7 +20,7 @@ namespace MusicManager
         public SongsViewModel()
         {
             // Command to initialize
-            DropCommand = new SimpleCommand<object, EventToCommandArgs>(args => Test( args.EventArgs as DragEventArgs) );
+            DropCommand = new SimpleCommand<object, EventToCommandArgs>(args => ImportDroppedFiles( args.EventArgs as DragEventArgs) );
             RemoveCommand = new SimpleCommand<object, EventToCommandArgs>(args => RemoveSong(((SongViewModel)args.CommandParameter).Song));
         }
 
@@ -43,9 +43,9 @@ namespace MusicManager
             var tags = s.TagMaps.Select(tagmap => tagmap.Tag).ToList();
 
             var album = s.Album;
-            var Interpret = s.Interpret;
-            var Riddim = s.Riddim;
-            var Genre = s.Genre;
+            var interpret = s.Interpret;
+            var riddim = s.Riddim;
+            var genre = s.Genre;
 
             Database.Songs.DeleteOnSubmit(s);
             // The song is submitted first, so the Count == 0 checks below see the relationships
@@ -56,14 +56,14 @@ namespace MusicManager
             if (album != null && album.Songs.Count == 0)
                 Database.Albums.DeleteOnSubmit(album);
 
-            if (Interpret != null && Interpret.Songs.Count == 0)
-                Database.Interprets.DeleteOnSubmit(Interpret);
+            if (interpret != null && interpret.Songs.Count == 0)
+                Database.Interprets.DeleteOnSubmit(interpret);
 
-            if(Riddim != null && Riddim.Songs.Count == 0)
-            Database.Riddims.DeleteOnSubmit(Riddim);
+            if(riddim != null && riddim.Songs.Count == 0)
+            Database.Riddims.DeleteOnSubmit(riddim);
 
-            if(Genre != null && Genre.Songs.Count == 0)
-            Database.Genres.DeleteOnSubmit(Genre);
+            if(genre != null && genre.Songs.Count == 0)
+            Database.Genres.DeleteOnSubmit(genre);
 
             // The orphaned tags and parent rows are removed in a second submit, after the song.
             Database.SubmitChanges();
@@ -96,38 +96,38 @@ namespace MusicManager
 
                 // Performers are stored joined as one name, so the same artists listed in a
                 // different order create a separate Interpret.
-                var dbinterpret = Database.GetInterpretByName(tagfile.Tag.JoinedPerformers).FirstOrDefault();
-                if (dbinterpret == null)
+                var dbInterpret = Database.GetInterpretByName(tagfile.Tag.JoinedPerformers).FirstOrDefault();
+                if (dbInterpret == null)
                 {
-                    dbinterpret = new Interpret() { Name = tagfile.Tag.JoinedPerformers };
-                    Database.Interprets.InsertOnSubmit(dbinterpret);
+                    dbInterpret = new Interpret() { Name = tagfile.Tag.JoinedPerformers };
+                    Database.Interprets.InsertOnSubmit(dbInterpret);
                 }
-                song.Interpret = dbinterpret;
+                song.Interpret = dbInterpret;
             }
 
             if (!string.IsNullOrWhiteSpace(tagfile.Tag.Album))
             {
-                var DbAlbum = Database.GetAlbumByName(tagfile.Tag.Album).FirstOrDefault();
-                if (DbAlbum == null)
+                var dbAlbum = Database.GetAlbumByName(tagfile.Tag.Album).FirstOrDefault();
+                if (dbAlbum == null)
                 {
                     // A new album is linked to the song's performer, which is null when the file
                     // has no performers.
-                    DbAlbum = new Album() { Name = tagfile.Tag.Album, Interpret = song.Interpret };
-                    Database.Albums.InsertOnSubmit(DbAlbum);
+                    dbAlbum = new Album() { Name = tagfile.Tag.Album, Interpret = song.Interpret };
+                    Database.Albums.InsertOnSubmit(dbAlbum);
                 }
-                song.Album = DbAlbum;
+                song.Album = dbAlbum;
             }
 
             if (!string.IsNullOrWhiteSpace(tagfile.Tag.JoinedGenres))
             {
-                var DbGenre = Database.GetGenreByName(tagfile.Tag.JoinedGenres).FirstOrDefault();
-                if (DbGenre == null)
+                var dbGenre = Database.GetGenreByName(tagfile.Tag.JoinedGenres).FirstOrDefault();
+                if (dbGenre == null)
                 {
                     // The new genre is not inserted explicitly; it is saved through its link when
                     // the song is inserted.
-                    DbGenre = new Genre() { Name = tagfile.Tag.JoinedGenres };
+                    dbGenre = new Genre() { Name = tagfile.Tag.JoinedGenres };
                 }
-                song.Genre = DbGenre;
+                song.Genre = dbGenre;
             }
 
             Database.Songs.InsertOnSubmit(song);
@@ -143,7 +143,7 @@ namespace MusicManager
         /// </summary>
         public SimpleCommand<object, EventToCommandArgs> RemoveCommand { get; set; }
 
-        private void Test(DragEventArgs args)
+        private void ImportDroppedFiles(DragEventArgs args)
         {
             args.Handled = true;
             // Drops that carry no file list are ignored.
