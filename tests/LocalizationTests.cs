@@ -59,7 +59,7 @@ namespace WpfParts.Tests
 
             var changes = 0;
             manager.OnCultureChanged += () => changes++;
-            manager.ChangeCuluture(new CultureInfo("en-US"));
+            manager.ChangeCulture(new CultureInfo("en-US"));
             Assert.Equal("Hello", manager.GetString("Greeting", "Main"));
             Assert.Equal(1, changes);
 

@@ -18,7 +18,7 @@ namespace MusicManager.Localization
         void AddEventListener(IWeakEventListener listener);
         void RemoveEventListener(IWeakEventListener listener);
 
-        void ChangeCuluture(CultureInfo cultureInfo);
+        void ChangeCulture(CultureInfo cultureInfo);
 
         List<CultureInfo> GetAvailableLanguages();
 

@@ -95,10 +95,10 @@ namespace MusicManager.Localization
                 var nameparts = fileInfo.Name.Split(new[] { "."}, StringSplitOptions.RemoveEmptyEntries);
                 // The second-to-last dot segment is the culture name: "MainWindow.de.xml" gives
                 // "de".
-                var fileid = nameparts[nameparts.Length - 2];
+                var cultureName = nameparts[nameparts.Length - 2];
 
                 // mismatch!
-                if (!fileid.Equals(fileID))
+                if (!cultureName.Equals(fileID))
                 {
                     // A mismatch aborts the whole constructor, while an unknown culture name below
                     // only skips that file.
@@ -110,7 +110,7 @@ namespace MusicManager.Localization
                 {
                     // An unknown culture name throws here. The file is then skipped and its screen
                     // name is not recorded as a possible key.
-                    var culture = new CultureInfo(fileid);
+                    var culture = new CultureInfo(cultureName);
                     // add or modify
                     if (this._cultures.Keys.Contains(culture))
                     {
@@ -123,7 +123,7 @@ namespace MusicManager.Localization
 
                     // Screen names are gathered across all languages. Every culture is later
                     // completed against this set.
-                    var possibleKey = GetKey(fileInfo.Name, fileid);
+                    var possibleKey = GetKey(fileInfo.Name, cultureName);
                     if (!possibleKeys.Contains(possibleKey))
                     {
                         possibleKeys.Add(possibleKey);
@@ -156,16 +156,16 @@ namespace MusicManager.Localization
                     {
                         // second option, we don't find the language file in the "fallBackCulture" cultures
                         // try to find one anywhere else, starting from the first culture as the base name
-                        var firstCultureName = _cultures.Keys.FirstOrDefault(culture => culture != fallBackCulture && _cultures[culture].Any(fileName => GetKey(Path.GetFileName(fileName), culture.ToString()) == name));
+                        var firstCulture = _cultures.Keys.FirstOrDefault(culture => culture != fallBackCulture && _cultures[culture].Any(fileName => GetKey(Path.GetFileName(fileName), culture.ToString()) == name));
                         // Null when no other culture has the screen either. The gap then stays and
                         // lookups fall back to a search across all files.
-                        if (firstCultureName != null)
+                        if (firstCulture != null)
                         {
-                            var fileNames = _cultures[firstCultureName];
-                            path = fileNames.FirstOrDefault(fileName => GetKey(Path.GetFileName(fileName), firstCultureName.ToString()) == name);
+                            var fileNames = _cultures[firstCulture];
+                            path = fileNames.FirstOrDefault(fileName => GetKey(Path.GetFileName(fileName), firstCulture.ToString()) == name);
                             // add it, so it's now '2-culture-availabe'
                             pair.Value.Add(path);
-                            LogManager.GetLogger("lordaro").Warn(string.Format("Languagefile for {0} not available in {1}", GetKey(Path.GetFileName(path), firstCultureName.ToString()), pair.Key.Name));                        
+                            LogManager.GetLogger("lordaro").Warn(string.Format("Languagefile for {0} not available in {1}", GetKey(Path.GetFileName(path), firstCulture.ToString()), pair.Key.Name));                        
                         }
                     }
                     else
@@ -178,14 +178,14 @@ namespace MusicManager.Localization
             #endregion
 
             // Load default culture
-            this.ChangeCuluture(Thread.CurrentThread.CurrentUICulture);
+            this.ChangeCulture(Thread.CurrentThread.CurrentUICulture);
         }
 
         /// <summary>
         /// Changes the current culture to the specified one
         /// </summary>
         /// <param name="cultureInfo">New culture</param>
-        public void ChangeCuluture(CultureInfo cultureInfo)
+        public void ChangeCulture(CultureInfo cultureInfo)
         {
             // Lookups happen per neutral culture, so "de-DE" becomes "de" and neutral cultures
             // stay as they are.
