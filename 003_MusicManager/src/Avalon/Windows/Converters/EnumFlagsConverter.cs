@@ -12,30 +12,30 @@ namespace Avalon.Windows.Converters
   {
     public override object Convert( object value, Type targetType, object parameter, CultureInfo culture )
     {
-      var _Values = new List<Object>();
+      var setMembers = new List<Object>();
 
-      // get the array of names, and then the array with the corresponding number values
-      var names = Enum.GetValues( value.GetType() );
+      // get the enum's members, and the bits of the given value
+      var members = Enum.GetValues( value.GetType() );
       // Value must not be null, because GetType above would throw.
-      var values = EnumHelper.ToUInt64( value );
+      var bits = EnumHelper.ToUInt64( value );
 
-      foreach ( var name in names )
+      foreach ( var member in members )
       {
-        var val = EnumHelper.ToUInt64( name );
+        var memberBits = EnumHelper.ToUInt64( member );
 
         // 0 distorts the results. You can use None = 0
-        if ( val != 0 )
+        if ( memberBits != 0 )
         {
           // A member counts only when all its bits are set, so composites appear too: with A=1,
           // B=2 and AB=3, the value 3 yields A, B and AB.
-          if ( ( val & values ) == val )
+          if ( ( memberBits & bits ) == memberBits )
           {
-            _Values.Add( name );
+            setMembers.Add( member );
           }
         }
       }
 
-      return _Values.ToArray();
+      return setMembers.ToArray();
     }
   }
 }
