@@ -75,12 +75,12 @@ namespace MusicManager.Behaviors
       if ( uie != null )
       {
         BehaviorCollection behaviors = Interaction.GetBehaviors( uie );
-        var autoCompleteBehavior = behaviors.OfType<FormatTextBehavior>().FirstOrDefault();
-        if ( !(bool)e.NewValue && autoCompleteBehavior != null )
+        var formatTextBehavior = behaviors.OfType<FormatTextBehavior>().FirstOrDefault();
+        if ( !(bool)e.NewValue && formatTextBehavior != null )
         {
-          behaviors.Remove( autoCompleteBehavior );
+          behaviors.Remove( formatTextBehavior );
         }
-        else if ( (bool)e.NewValue && autoCompleteBehavior == null )
+        else if ( (bool)e.NewValue && formatTextBehavior == null )
         {
           behaviors.Add( new FormatTextBehavior() );
         }
