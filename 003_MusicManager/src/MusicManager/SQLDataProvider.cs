@@ -60,10 +60,8 @@ namespace MusicManager
             // GetSongs takes a start and an end, not a length: startIndex 20 with pageCount 10
             // passes 20 and 30. Rows come sorted by title descending, and ToList runs the query
             // now.
-            IList<SongViewModel> ret = (from song in Database.GetSongs(startIndex, (startIndex + pageCount), "Title DESC") 
-                                        select new SongViewModel(song)).ToList();
-
-            return ret;
+            return (from song in Database.GetSongs(startIndex, startIndex + pageCount, "Title DESC")
+                    select new SongViewModel(song)).ToList();
         }
 
         public void OnCountChanged()

@@ -45,7 +45,7 @@ namespace MusicManager.Behaviors
         formatting = true;
 
         TextBlock textBlock = o as TextBlock;
-        ( textBlock ).SetInlines( ( new FormattedTextConverter().Convert( textBlock.Text ) as IEnumerable<Inline> ) );
+        textBlock.SetInlines( new FormattedTextConverter().Convert( textBlock.Text ) as IEnumerable<Inline> );
 
         formatting = false;
       }

@@ -73,7 +73,7 @@ namespace MusicManager.Controls
             base.OnApplyTemplate();
 
             // Anchors the menu to the button so it opens directly below it.
-            PopupMenu.PlacementTarget = this; ;
+            PopupMenu.PlacementTarget = this;
             PopupMenu.Placement = PlacementMode.Bottom;
             // Closing the menu by clicking elsewhere resets IsPopupOpen. Without this the property
             // would stay true, and setting true again would not reopen the menu.

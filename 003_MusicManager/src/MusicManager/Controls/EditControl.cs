@@ -102,7 +102,7 @@ namespace MusicManager.Controls
 
             //for the explanation see Child_LostKeyboardFocus(...)
             editBorder.Child.LostKeyboardFocus += Child_LostKeyboardFocus;
-            ((VisualTreeHelper.GetChild(this, 0) as Grid).DataContext) = this;
+            (VisualTreeHelper.GetChild(this, 0) as Grid).DataContext = this;
 
             // The default is already false, so setting false alone would not run IsEditingChanged.
             // Switching to true first forces the border visibility to be initialised.

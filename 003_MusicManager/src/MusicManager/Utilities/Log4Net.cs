@@ -31,7 +31,6 @@ namespace MusicManager.Utilities
                 string text = File.ReadAllText("Log.xml", fileAppender.Encoding);
                 text = text.Replace("</Logs>", "");
                 File.WriteAllText("Log.xml", text, fileAppender.Encoding);
-                text = null;
             }
             // Written when the appender closes, so the file is well-formed again after a clean
             // shutdown.

@@ -43,16 +43,14 @@ namespace Avalon.Windows.Converters
                          .Split( new char[]
                                  {
                                    ',', ' '
-                                 }, StringSplitOptions.RemoveEmptyEntries ).ToArray();
+                                 }, StringSplitOptions.RemoveEmptyEntries );
 
         // Resource key is TypeName_Member, for example "Color_Red". The raw name is used when no
         // resource exists.
         var stringArray = names.Select( s => _localizationManager.GetString( string.Format( "{0}_{1}", EnumType.Name, s ) )
                                            ?? s ).ToArray();
 
-        var text = string.Join( ", ", stringArray );
-
-        return text;
+        return string.Join( ", ", stringArray );
       }
 
       return base.ConvertTo( context, culture, value, destinationType );
