@@ -20,22 +20,22 @@ namespace MusicManager
 		{
 			// This assumes the window's first visual child is a Grid whose name scope contains
 			// "TopButton".
-			DropDownButton TopLeft = (VisualTreeHelper.GetChild(this, 0) as Grid).FindName("TopButton") as DropDownButton;
+			DropDownButton topButton = (VisualTreeHelper.GetChild(this, 0) as Grid).FindName("TopButton") as DropDownButton;
 
 			WindowState state = (sender as Window).WindowState;
 			if (state == WindowState.Maximized)
 			{
 				// When maximized, the button gets a 4 px top margin and a rounded bottom-left
 				// corner only; otherwise both bottom corners are rounded.
-				TopLeft.Margin = new Thickness(8, 4, 0, 0);
-				TopLeft.SetValue(CornerRadiusHelper.CornerRadiusProperty, new CornerRadius(0, 0, 3, 0));
+				topButton.Margin = new Thickness(8, 4, 0, 0);
+				topButton.SetValue(CornerRadiusHelper.CornerRadiusProperty, new CornerRadius(0, 0, 3, 0));
 
 
 			}
 			else
 			{
-				TopLeft.Margin = new Thickness(8, 0, 0, 0);
-				TopLeft.SetValue(CornerRadiusHelper.CornerRadiusProperty, new CornerRadius(0, 0, 3, 3));
+				topButton.Margin = new Thickness(8, 0, 0, 0);
+				topButton.SetValue(CornerRadiusHelper.CornerRadiusProperty, new CornerRadius(0, 0, 3, 3));
 			}
 
 		}

@@ -34,15 +34,15 @@ namespace MusicManager.Utilities
             }
         }
 
-        public static T InvokeIfRequired<T>(this Dispatcher dispatcher, Func<T> Action)
+        public static T InvokeIfRequired<T>(this Dispatcher dispatcher, Func<T> action)
         {
             // Overloads without a priority use Normal.
-            return InvokeIfRequired(dispatcher, Action, DispatcherPriority.Normal);
+            return InvokeIfRequired(dispatcher, action, DispatcherPriority.Normal);
         }
 
-        public static void InvokeIfRequired(this Dispatcher dispatcher, Action Action)
+        public static void InvokeIfRequired(this Dispatcher dispatcher, Action action)
         {
-            InvokeIfRequired(dispatcher, Action, DispatcherPriority.Normal);
+            InvokeIfRequired(dispatcher, action, DispatcherPriority.Normal);
         }
     }
 }

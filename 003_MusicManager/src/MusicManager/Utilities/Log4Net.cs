@@ -66,9 +66,9 @@ namespace MusicManager.Utilities
                 writer.WriteAttributeString("Time", loggingEvent.TimeStamp.ToString());
                 // Error and above get a nested Exception element with the location and the
                 // exception text.
-                var ErrorLogLevel = Level.Compare(loggingEvent.Level, Level.Error);
+                var comparedToError = Level.Compare(loggingEvent.Level, Level.Error);
                 writer.WriteString(loggingEvent.RenderedMessage);
-                if (ErrorLogLevel >= 0)
+                if (comparedToError >= 0)
                 {
                     writer.WriteStartElement("Exception");
                     writer.WriteAttributeString("location", loggingEvent.LocationInformation.FullInfo);
